@@ -150,5 +150,54 @@ namespace Quaretix.InShop.Tests
             remover.RemovePicture(level, picture, EnumProductPicture.Picture, "reason");
             Assert.False(Exists(picture));
         }
+
+        [Fact]
+        public async Task URLReferenceRemover_DeletesListedFilesButNotOfGallery()
+        {
+            URLReference reference = new URLReference(_db, Guid.NewGuid()) { LangInDependent = true, FileList = "a.pdf;b.pdf" };
+            string a = AddFile(reference.UniqueID, "a.pdf");
+            string b = AddFile(reference.UniqueID, "b.pdf");
+            string foreign = AddFile(Guid.NewGuid(), "a.pdf");
+            IFileRemover remover = _manager.GetFileRemover(reference.GetType());
+
+            reference.ReferenceType = (int)URLReference.EnumUrlReferenceType.gallery;
+            Assert.False(remover.RemoveFiles(reference));
+            Assert.True(Exists(a));
+            reference.ReferenceType = (int)URLReference.EnumUrlReferenceType.link;
+            Assert.True(remover.RemoveFiles(reference));
+            Assert.False(Exists(a) || Exists(b));
+            Assert.True(Exists(foreign));
+
+            URLReference address = new URLReference(_db, Guid.NewGuid()) { LangInDependent = true, URLAddress = "page.html" };
+            string page = AddFile(address.UniqueID, "page.html");
+            Assert.True(await remover.RemoveFilesAsync(address, "reason"));
+            Assert.False(Exists(page));
+        }
+
+        [Fact]
+        public async Task URLReferenceFileRemover_DeletesOneFileInEachLanguage()
+        {
+            Language czech = new Language { UniqueID = Guid.NewGuid() };
+            Language english = new Language { UniqueID = Guid.NewGuid() };
+            URLReference reference = new URLReference(_db, Guid.NewGuid());
+            reference.URLReferenceLangAttrs.Add(new URLReferenceLangAttrs { FileList = "x.pdf;y.pdf", Language = czech });
+            reference.URLReferenceLangAttrs.Add(new URLReferenceLangAttrs { FileList = "x.pdf", Language = english });
+            string cs = AddFile(reference.UniqueID, "x.pdf", czech.UniqueID);
+            string en = AddFile(reference.UniqueID, "x.pdf", english.UniqueID);
+            string noLanguage = AddFile(reference.UniqueID, "x.pdf");
+            string other = AddFile(reference.UniqueID, "y.pdf", czech.UniqueID);
+            IURLReferenceFileRemover remover = (IURLReferenceFileRemover)_manager.GetFileRemover(typeof(URLReference));
+
+            reference.ReferenceType = (int)URLReference.EnumUrlReferenceType.gallery;
+            Assert.False(remover.RemoveFile(reference, "x.pdf"));
+            Assert.True(Exists(cs));
+            reference.ReferenceType = (int)URLReference.EnumUrlReferenceType.link;
+            Assert.True(await remover.RemoveFileAsync(reference, "x.pdf"));
+            Assert.False(Exists(cs) || Exists(en));
+            Assert.True(Exists(noLanguage) && Exists(other));
+            Assert.False(remover.RemoveFile(reference, "none.pdf"));
+            Assert.True(remover.RemoveFiles(reference));
+            Assert.False(Exists(other));
+        }
     }
 }

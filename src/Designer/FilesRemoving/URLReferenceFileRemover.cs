@@ -88,14 +88,16 @@ namespace Quaretix.InShop.Designer.FilesRemoving
             return true;
 		}
 
-        private List<string> getSQLFileGuids(URLReference reference)
+        private List<string> getSQLFileGuids(URLReference reference, string onlyFileName = null)
         {
             List<string> lguids = new List<string>();
             string[] sa = null;
 
             if (reference.LangInDependent)
             {
-                if (!string.IsNullOrEmpty(reference.FileList))
+                if (onlyFileName != null)
+                    sa = new string[] { onlyFileName };
+                else if (!string.IsNullOrEmpty(reference.FileList))
                     sa = reference.FileList.Split(new char[] { ';' });
                 else
                     sa = new string[] { reference.URLAddress };
@@ -113,9 +115,9 @@ namespace Quaretix.InShop.Designer.FilesRemoving
                 for (int i = 0; i < reference.URLReferenceLangAttrs.Count; i++)
                 {
                     URLReferenceLangAttrs urlReferenceLangAttrs = reference.URLReferenceLangAttrs[i];
-                    if (!string.IsNullOrEmpty(urlReferenceLangAttrs.FileList))
+                    if (onlyFileName != null || !string.IsNullOrEmpty(urlReferenceLangAttrs.FileList))
                     {
-                        string[] saLang = urlReferenceLangAttrs.FileList.Split(new char[] { ';' });
+                        string[] saLang = onlyFileName != null ? new string[] { onlyFileName } : urlReferenceLangAttrs.FileList.Split(new char[] { ';' });
                         foreach (string fileName in saLang)
                         {
                             string Guid = ISObjectBase.ReadGuidLangDep(_dbEngine, reference, fileName, urlReferenceLangAttrs.Language.UniqueID);
@@ -143,6 +145,12 @@ namespace Quaretix.InShop.Designer.FilesRemoving
             URLReference.EnumUrlReferenceType UrlReferenceType = (URLReference.EnumUrlReferenceType)reference.ReferenceType;
             if (UrlReferenceType != URLReference.EnumUrlReferenceType.gallery)
 			{
+                SQLFileSystem sqlFileSystem = new SQLFileSystem(_dbEngine);
+                foreach (string guid in getSQLFileGuids(reference, fileName))
+                {
+                    sqlFileSystem.DeleteFileImmediately(new Guid(guid));
+                    ret = true;
+                }
 			}
 
 
