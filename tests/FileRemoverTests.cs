@@ -198,6 +198,9 @@ namespace Quaretix.InShop.Tests
             Assert.False(remover.RemoveFile(reference, "none.pdf"));
             Assert.True(remover.RemoveFiles(reference));
             Assert.False(Exists(other));
+            reference.LangInDependent = true;
+            Assert.True(remover.RemoveFile(reference, "x.pdf"));
+            Assert.False(Exists(noLanguage));
         }
     }
 }
