@@ -19,7 +19,7 @@ namespace Quaretix.InShop.Designer.FilesRemoving
 
         /// <summary>
         /// Remove all picture files related to owner business object
-        /// implements IFileRemoving
+        /// implements IFileRemover
         /// </summary>
         /// <param name="owner">Business object</param>
         /// <returns>Return true if files was removed</returns>
@@ -30,7 +30,7 @@ namespace Quaretix.InShop.Designer.FilesRemoving
 
         /// <summary>
         /// Remove all picture files related to owner business object
-        /// implements IFileRemoving
+        /// implements IFileRemover
         /// </summary>
         /// <param name="owner">Business object</param>
         /// <returns>Return true if files was removed</returns>

@@ -22,7 +22,7 @@ namespace Quaretix.InShop.Designer.FilesRemoving
 
         /// <summary>
         /// Remove all picture files related to owner business object
-        /// implements IFileRemoving
+        /// implements IFileRemover
         /// </summary>
         /// <param name="owner">Business object</param>
         /// <returns>Return true if files was removed</returns>

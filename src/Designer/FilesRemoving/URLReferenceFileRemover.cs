@@ -28,7 +28,7 @@ namespace Quaretix.InShop.Designer.FilesRemoving
 
         /// <summary>
         /// Remove all picture files related to owner business object
-        /// implements IFileRemoving
+        /// implements IFileRemover
         /// </summary>
         /// <param name="owner">Business object</param>
         /// <returns>Return true if files was removed</returns>
@@ -40,7 +40,7 @@ namespace Quaretix.InShop.Designer.FilesRemoving
 
         /// <summary>
         /// Remove all picture files related to owner business object
-        /// implements IFileRemoving
+        /// implements IFileRemover
         /// </summary>
         /// <param name="owner">Business object</param>
         /// <returns>Return true if files was removed</returns>
@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Designer.FilesRemoving
 
         /// <summary>
         /// Remove all picture files related to owner business object
-        /// implements IFileRemoving
+        /// implements IFileRemover
         /// </summary>
         /// <param name="owner">Business object</param>
         /// <param name="Reason">Reason to remove files</param>
