@@ -105,8 +105,8 @@ namespace Quaretix.InShop.Designer.FilesRemoving
                 foreach (string fileName in sa)
                 {
 
-                    string Guid = ISObjectBase.ReadGuidLangInDep(_dbEngine, reference, fileName);
-                    if (!string.IsNullOrEmpty(Guid)) lguids.Add(Guid);
+                    string guid = ISObjectBase.ReadGuidLangInDep(_dbEngine, reference, fileName);
+                    if (!string.IsNullOrEmpty(guid)) lguids.Add(guid);
                 }
 
             }
@@ -120,8 +120,8 @@ namespace Quaretix.InShop.Designer.FilesRemoving
                         string[] saLang = onlyFileName != null ? new string[] { onlyFileName } : urlReferenceLangAttrs.FileList.Split(new char[] { ';' });
                         foreach (string fileName in saLang)
                         {
-                            string Guid = ISObjectBase.ReadGuidLangDep(_dbEngine, reference, fileName, urlReferenceLangAttrs.Language.UniqueID);
-                            if (!string.IsNullOrEmpty(Guid)) lguids.Add(Guid);
+                            string guid = ISObjectBase.ReadGuidLangDep(_dbEngine, reference, fileName, urlReferenceLangAttrs.Language.UniqueID);
+                            if (!string.IsNullOrEmpty(guid)) lguids.Add(guid);
                         }
                     }
                 }
